@@ -1,0 +1,14 @@
+using System.Windows.Forms;
+
+namespace SystemDiagnosticTool
+{
+    static class ApplicationConfiguration
+    {
+        public static void Initialize()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.SetHighDpiMode(HighDpiMode.SystemAware);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Windows.Forms;
+
+namespace SystemDiagnosticTool
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.SetHighDpiMode(HighDpiMode.PerMonitorV2);
+            // This setup must happen before the first form exists; Run returns when MainForm
+            // closes.
+            ApplicationConfiguration.Initialize();
+            Application.Run(new MainForm());
+        }
+    }
+}
