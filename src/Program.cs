@@ -8,7 +8,9 @@ namespace SystemDiagnosticTool
         [STAThread]
         static void Main()
         {
+#if NET
             Application.SetHighDpiMode(HighDpiMode.PerMonitorV2);
+#endif
             // This setup must happen before the first form exists; Run returns when MainForm
             // closes.
             ApplicationConfiguration.Initialize();

@@ -21,7 +21,6 @@ namespace SystemDiagnosticTool
             AppSettings.EnableLogging = loggingCheckbox.Checked;
             AppSettings.IsOfflineMode = offlineCheckbox.Checked;
             AppSettings.TargetWindowsPath = offlineDriveBox.Text;
-            eventLogTimeCombo.Text = AppSettings.EventLogHours.ToString();
             int _eventLogHours = 0;
             if (int.TryParse(eventLogTimeCombo.Text, out _eventLogHours))
             {
@@ -38,6 +37,7 @@ namespace SystemDiagnosticTool
             loggingCheckbox.Checked = AppSettings.EnableLogging;
             offlineCheckbox.Checked = AppSettings.IsOfflineMode;
             offlineDriveBox.Text = AppSettings.TargetWindowsPath;
+            eventLogTimeCombo.Text = AppSettings.EventLogHours.ToString();
         }
 
         private void disableFastStartupCheck_CheckedChanged(object sender, EventArgs e)
