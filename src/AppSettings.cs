@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 
 namespace SystemDiagnosticTool
 {
@@ -40,7 +41,11 @@ namespace SystemDiagnosticTool
                 };
                 File.WriteAllLines(ConfigPath, lines);
             }
-            catch { /* Fail safe if lock issues occur */ }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Failed to save settings: " + ex.Message, "Settings Error",
+                                MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         public static void Load()

@@ -43,13 +43,14 @@ namespace SystemDiagnosticTool
                 string query = "SELECT Name, DeviceID FROM Win32_PnPEntity WHERE PNPClass='Display' " +
                                "OR PNPClass='Net' OR PNPClass='Media' OR PNPClass='Bluetooth'";
 
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
-                ManagementObjectCollection results = searcher.Get();
+                using ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
+                using ManagementObjectCollection results = searcher.Get();
 
                 foreach (ManagementObject device in results)
                 {
                     string name = device["Name"]?.ToString() ?? "Unknown Device";
                     string hardwareId = device["DeviceID"]?.ToString() ?? "N/A";
+                    device.Dispose();
 
                     int rowIdx = driverGrid.Rows.Add(name, hardwareId);
 
