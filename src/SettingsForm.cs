@@ -21,10 +21,9 @@ namespace SystemDiagnosticTool
             AppSettings.EnableLogging = loggingCheckbox.Checked;
             AppSettings.IsOfflineMode = offlineCheckbox.Checked;
             AppSettings.TargetWindowsPath = offlineDriveBox.Text;
-            int _eventLogHours = 0;
-            if (int.TryParse(eventLogTimeCombo.Text, out _eventLogHours))
+            if (int.TryParse(eventLogTimeCombo.Text, out int eventLogHours))
             {
-                AppSettings.EventLogHours = _eventLogHours;
+                AppSettings.EventLogHours = eventLogHours;
             }
             AppSettings.Save();
             this.Close();
@@ -132,13 +131,12 @@ namespace SystemDiagnosticTool
 
         private void eventLogTimeCombo_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int _eventLogHours = 0;
             // Only digits are kept, so "24 hours" gives 24. Text with no digits, or beyond int
             // range, fails to parse and nothing is saved. A valid value is saved at once, without
             // the Save button.
-            if (int.TryParse(new string(eventLogTimeCombo.Text.Where(Char.IsDigit).ToArray()), out _eventLogHours))
+            if (int.TryParse(new string(eventLogTimeCombo.Text.Where(Char.IsDigit).ToArray()), out int eventLogHours))
             {
-                AppSettings.EventLogHours = _eventLogHours;
+                AppSettings.EventLogHours = eventLogHours;
                 AppSettings.Save();
             }
         }
