@@ -56,7 +56,7 @@ namespace SystemDiagnosticTool
             targetIpBox.Size = new System.Drawing.Size(125, 27);
             targetIpBox.TabIndex = 1;
             targetIpBox.Text = "8.8.8.8";
-            saveBtn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            saveBtn.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             saveBtn.Location = new System.Drawing.Point(12, 289);
             saveBtn.Name = "saveBtn";
             saveBtn.Size = new System.Drawing.Size(241, 29);
@@ -107,14 +107,14 @@ namespace SystemDiagnosticTool
             disableFastStartupCheck.Text = "Disable Fast Startup";
             disableFastStartupCheck.UseVisualStyleBackColor = true;
             disableFastStartupCheck.CheckedChanged += disableFastStartupCheck_CheckedChanged;
-            label4.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            label4.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             label4.AutoSize = true;
             label4.Location = new System.Drawing.Point(12, 321);
             label4.Name = "label4";
             label4.Size = new System.Drawing.Size(280, 20);
             label4.TabIndex = 18;
             label4.Text = "© 2026 Sample Software. All Rights Reserved.";
-            label5.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            label5.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             label5.AutoSize = true;
             label5.Location = new System.Drawing.Point(377, 321);
             label5.Name = "label5";
